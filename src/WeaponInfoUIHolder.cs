@@ -145,7 +145,7 @@ public class WeaponInfoUIHolder : UFUIHolder<WeaponInfoUIHolder>
         txt_reload.UILabel().text = InfoModelHelper.GetWeaponCurrentLevelColdTime(weapon).ToString() + " sec";
 
         //txt_cart
-        txt_cart.UILabel().text = InfoModelHelper.GetWeaponCurrentLevelCri(weapon).ToString();
+        txt_cart.UILabel().text = InfoModelHelper.GetWeaponCurrentLevelCart(weapon).ToString();
 
         // The listener is a coroutine, so it must yield at least once.
         yield return 0;
