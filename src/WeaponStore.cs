@@ -647,7 +647,7 @@ public class WeaponStore : UFStore<WeaponStore> {
 			if(selectedWeaponCount >= selectedWeaponUpgradeCount)
 			{
 				// Level is raised first and then checked against the table length; going past it
-				// resets the level to one below the maximum without saving.
+				// keeps the level at the maximum without saving.
 				selectedWeaponLevel++;
 				if(selectedWeaponLevel <= StringHelper.GetSplitList(selectedWeapon.dmg_list, ",").Count)
 				{
@@ -669,7 +669,7 @@ public class WeaponStore : UFStore<WeaponStore> {
 				}
 				else
 				{
-					selectedWeaponLevel = StringHelper.GetSplitList(selectedWeapon.dmg_list, ",").Count - 1;
+					selectedWeaponLevel = StringHelper.GetSplitList(selectedWeapon.dmg_list, ",").Count;
 				}
 				
 				selectedWeaponLevelIsMax = selectedWeaponLevel == (StringHelper.GetSplitList(selectedWeapon.dmg_list, ",").Count);
