@@ -37,8 +37,9 @@ public class MainStore : UFStore<MainStore>
                 }
                 break;
             case "Action_UpdateCurrencyNum":
-                // Only refreshes when the main menu is under the screen that changed the money.
-                if (UIRouter.Instance.GetPrevShow() == "UI_main01")
+                // Only refreshes while the main menu is on screen (under a dialog or not), so the
+                // daily bonus cannot pop up over another screen.
+                if (MainUIHolder.Instance.GetRoot().activeInHierarchy)
                 {
                     yield return Refresh();
                 }

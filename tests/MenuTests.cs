@@ -45,6 +45,9 @@ public class MenuTests
 
         Game.Click("UI_main01/addbucks");
         Assert.Equal("UI_cash01", Game.Screen);
+        context.bucks = 99;
+        Game.Dispatch("Action_UpdateCurrencyNum");
+        Assert.Equal("99", Game.Label("UI_main01/txtbucks"));
         Game.Show("UI_main01");
         Game.Click("UI_main01/shopbtn");
         Assert.Equal("UI_shop01", Game.Screen);

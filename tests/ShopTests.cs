@@ -75,8 +75,10 @@ public class ShopTests
     public void BuyingAnOwnedWeaponPaysAddsAPartAndRaisesThatSlotsPrice()
     {
         var context = Game.Reset();
-        Game.Show("UI_shop01");
+        Game.Show("UI_main01");
+        Game.Click("UI_main01/shopbtn");
         Game.Click("UI_shop01/weaponitem1/moneybutton");
+        Assert.Equal("UI_shop01", Game.Screen);
         Assert.Equal(800, context.golds);
         Assert.Equal("1", context.list_own_guns_count);
         Assert.Equal("1,0,0", context.weapons_day_buy_count);
