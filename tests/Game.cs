@@ -106,6 +106,16 @@ public static class Game
         return GameObject.Find("UIRoot/" + path);
     }
 
+    /// <summary>
+    /// Shows the screen, taps one of its buttons and returns the screen shown then.
+    /// </summary>
+    public static string ShowAndClick(string screen, string button)
+    {
+        Show(screen);
+        Click(screen + "/" + button);
+        return Screen;
+    }
+
     public static void Click(string path)
     {
         UICamera.Click(Find(path));

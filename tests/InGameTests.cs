@@ -19,6 +19,16 @@ public class InGameTests
         Game.Load("Main", "UI_shooting01", true);
     }
 
+    /// <summary>
+    /// Starts the level through the loading screen, then pauses it.
+    /// </summary>
+    private static void Pause()
+    {
+        LoadMainForTap();
+        Tap();
+        Game.Show("UI_pause01");
+    }
+
     [Fact]
     public void LoadingIntoMainShowsTheGoalAndOneTapStartsTheLevel()
     {
@@ -71,18 +81,14 @@ public class InGameTests
     public void PauseShowsTheDayAndTasksAndBackReturnsToTheMissions()
     {
         Game.Reset();
-        LoadMainForTap();
-        Tap();
-        Game.Show("UI_pause01");
+        Pause();
         Assert.Equal("DAY 1", Game.Label("UI_pause01/txtmissionname"));
         Assert.Equal("Own 2 weapons", Game.Label("UI_pause01/task01/txttaskname"));
         Assert.Equal("1/2", Game.Label("UI_pause01/task01/txttaskvalue"));
         Assert.Equal("star04", Game.Sprite("UI_pause01/task01/star"));
 
-        Game.Click("UI_pause01/resume_button");
-        Assert.Equal("UI_shooting01", Game.Screen);
-        Game.Show("UI_pause01");
-        Game.Click("UI_pause01/back_button");
+        Assert.Equal("UI_shooting01", Game.ShowAndClick("UI_pause01", "resume_button"));
+        Game.ShowAndClick("UI_pause01", "back_button");
         Assert.Equal("Menu", Application.loadedLevelName);
         Assert.Equal("UI_mission01", Game.Screen);
         Assert.True(AIContext.Instance.FinishGame);
@@ -94,9 +100,7 @@ public class InGameTests
         var context = Game.Reset();
         context.current_mission_ID = "Mission_03";
         context.st_weapon_owned = 4;
-        LoadMainForTap();
-        Tap();
-        Game.Show("UI_pause01");
+        Pause();
         Assert.Equal("DAY 3", Game.Label("UI_pause01/txtmissionname"));
         Assert.Equal("3/3", Game.Label("UI_pause01/task01/txttaskvalue"));
         Assert.Equal("star03", Game.Sprite("UI_pause01/task01/star"));

@@ -113,16 +113,10 @@ public class MenuTests
     public void ExitNoAndMoreGamesReturnToMainAndYesQuits()
     {
         Game.Reset();
-        Game.Show("UI_exit1");
-        Game.Click("UI_exit1/no");
-        Assert.Equal("UI_main01", Game.Screen);
-        Game.Show("UI_exit2");
-        Game.Click("UI_exit2/moregames");
-        Assert.Equal("UI_main01", Game.Screen);
+        Assert.Equal("UI_main01", Game.ShowAndClick("UI_exit1", "no"));
+        Assert.Equal("UI_main01", Game.ShowAndClick("UI_exit2", "moregames"));
         Assert.False(Application.HasQuit);
-
-        Game.Show("UI_exit2");
-        Game.Click("UI_exit2/yes");
+        Game.ShowAndClick("UI_exit2", "yes");
         Assert.True(Application.HasQuit);
     }
 
@@ -146,12 +140,8 @@ public class MenuTests
     public void UpgradePromptGoesToShopOrBackToWeapons()
     {
         Game.Reset();
-        Game.Show("UI_shopupgrade");
-        Game.Click("UI_shopupgrade/go_shop");
-        Assert.Equal("UI_shop01", Game.Screen);
-        Game.Show("UI_shopupgrade");
-        Game.Click("UI_shopupgrade/close_button");
-        Assert.Equal("UI_weapon01", Game.Screen);
+        Assert.Equal("UI_shop01", Game.ShowAndClick("UI_shopupgrade", "go_shop"));
+        Assert.Equal("UI_weapon01", Game.ShowAndClick("UI_shopupgrade", "close_button"));
     }
 
     [Fact]
