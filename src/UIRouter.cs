@@ -126,15 +126,13 @@ public class UIRouter : UFStore<UIRouter>, UFMiddleware
         {
             route.Item1.Init();
         }
+
+        // With tap-to-start the new scene's loading screen is drawn waiting for the tap.
+        isShowTapToStart = useTap;
         Show("UI_loading01", action.Props, false, true);
         GameContextModel.Instance.IsLoading = false;
 
-        if (useTap)
-        {
-            isShowTapToStart = true;
-            EmitChange();
-        }
-        else
+        if (!useTap)
         {
             Show(showAfterLoading, action.Props, false, true);
         }

@@ -37,6 +37,7 @@ public class InGameTests
         Assert.Equal("Main", Application.loadedLevelName);
         Assert.Equal("UI_loading01", Game.Screen);
         Assert.Equal(GameContextModel.txt_offense, GameObject.Find(Loading + "txttarget").UILabel().text);
+        Assert.True(GameObject.Find(Loading + "txttarget").activeInHierarchy);
         Assert.Equal(GameContextModel.txt_loading_offense, GameObject.Find(Loading + "txtmode").UILabel().text);
         Assert.Equal(1f, GameObject.Find(Loading + "txtmode").UILabel().alpha);
         Assert.True(GameObject.Find(Loading + "txttaptostart").activeInHierarchy);
