@@ -99,13 +99,17 @@ public class InGameTests
     public void PauseCapsProgressAtTheTargetAndRestartReloadsWithTap()
     {
         var context = Game.Reset();
-        context.current_mission_ID = "Mission_03";
-        context.st_weapon_owned = 4;
+        context.bucks = 5000;
+        Game.Show("UI_shop01");
+        Game.Click("UI_shop01/weaponitem2/moneybutton");
+        Game.Click("UI_shop01/weaponitem3/moneybutton");
         Pause();
-        Assert.Equal("DAY 3", Game.Label("UI_pause01/txtmissionname"));
-        Assert.Equal("3/3", Game.Label("UI_pause01/task01/txttaskvalue"));
+        Assert.Equal("2/2", Game.Label("UI_pause01/task01/txttaskvalue"));
         Assert.Equal("star03", Game.Sprite("UI_pause01/task01/star"));
         Assert.Equal("star04", Game.Sprite("UI_pause01/task02/star"));
+        context.current_mission_ID = "Mission_03";
+        Game.Show("UI_pause01");
+        Assert.Equal("DAY 3", Game.Label("UI_pause01/txtmissionname"));
 
         Game.Click("UI_pause01/restart_button");
         Assert.Equal("Main", Application.loadedLevelName);
