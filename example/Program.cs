@@ -31,8 +31,8 @@ public static class Program
         var screen = UIRouter.Instance.currentShow;
         Console.WriteLine("screen: " + screen);
         // The loading screen is the one screen outside UIRoot.
-        var root = GameObject.Find((screen == "UI_loading01" ? "UIRootLoading/" : "UIRoot/") + screen);
-        PrintTree(root.transform, "UIRoot" + (screen == "UI_loading01" ? "Loading" : "") + "/" + screen);
+        var path = (screen == "UI_loading01" ? "UIRootLoading/" : "UIRoot/") + screen;
+        PrintTree(GameObject.Find(path).transform, path);
     }
 
     private static void PrintTree(Transform parent, string path)
