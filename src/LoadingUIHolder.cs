@@ -169,6 +169,9 @@ public class LoadingUIHolder : UFUIHolder<LoadingUIHolder>
                         txtmode.UILabel().text = GameContextModel.txt_loading_boss;
                     }
                     
+                    txttarget.Show();
+                    txtmode.Show();
+
           	        txttarget.UILabel().alpha = 1f;
           	        txtmode.UILabel().alpha = 1f;
                 }

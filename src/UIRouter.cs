@@ -126,13 +126,15 @@ public class UIRouter : UFStore<UIRouter>, UFMiddleware
         {
             route.Item1.Init();
         }
-
-        // With tap-to-start the new scene's loading screen is drawn waiting for the tap.
-        isShowTapToStart = useTap;
         Show("UI_loading01", action.Props, false, true);
         GameContextModel.Instance.IsLoading = false;
 
-        if (!useTap)
+        if (useTap)
+        {
+            isShowTapToStart = true;
+            EmitChange();
+        }
+        else
         {
             Show(showAfterLoading, action.Props, false, true);
         }
