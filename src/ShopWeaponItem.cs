@@ -132,9 +132,9 @@ public class ShopWeaponItem
         // Maxed shows a full bar; otherwise e.g. 3 of 5 parts fills 0.6.
         this.progross.UISprite().fillAmount = gunState.Item2 == 0 ? 1f : gunState.Item1 * 1.0f / gunState.Item2;
 
-        // Owned parts at or above the requirement counts as upgradable, and a zero requirement
-        // always counts as upgradable.
-        if (gunState.Item1 >= gunState.Item2)
+        // Owned parts at or above the requirement counts as upgradable; a zero requirement means
+        // maxed, which never does.
+        if (gunState.Item2 > 0 && gunState.Item1 >= gunState.Item2)
         {
             flashlight.Show();
             arrow.Show();
