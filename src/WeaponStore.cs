@@ -643,8 +643,9 @@ public class WeaponStore : UFStore<WeaponStore> {
 		}	
 		case "Action_UpgradeWeapon":
 		{
-			// Precondition uses the cached counts from the last selection, not fresh saved data.
-			if(selectedWeaponCount >= selectedWeaponUpgradeCount)
+			// Precondition uses the cached counts and max flag from the last selection, not fresh
+			// saved data.
+			if(selectedWeaponCount >= selectedWeaponUpgradeCount && !selectedWeaponLevelIsMax)
 			{
 				// Level is raised first and then checked against the table length; going past it
 				// keeps the level at the maximum without saving.
@@ -679,7 +680,7 @@ public class WeaponStore : UFStore<WeaponStore> {
 				}
 				UpdateWeapons(false);
 
-				// Counted for achievements even when the level cap branch was taken.
+				// Counted for achievements on every upgrade.
 				GameContextModel.Instance.st_weapon_upgrade += 1;
 				GameContextModel.Instance.CheckAchievement();
 

@@ -166,6 +166,7 @@ public class WeaponTests
         Assert.Equal(3, State<int>("selectedWeaponLevel"));
         Assert.True(State<bool>("selectedWeaponLevelIsMax"));
         Assert.Equal("3,1,1", context.list_own_guns_level);
+        Assert.Equal(2, context.st_weapon_upgrade);
     }
 
     [Fact]
