@@ -61,7 +61,7 @@ public class ShopStore : UFStore<ShopStore>
         {
             // Slot 1 at count 0 costs 500, and at count 1 it costs 1 + 10 + 150 + 500 = 661.
             int x = count;
-            return (int)(1f * x * x + 10f * x * x + 150 * x + 500);
+            return (int)(1f * x * x * x + 10f * x * x + 150 * x + 500);
         }
         else if (i == 2)
         {
@@ -623,6 +623,7 @@ public class ShopStore : UFStore<ShopStore>
                 // New weapons reset today's buy counts, so all prices start again from their
                 // count-0 values.
                 GameContextModel.Instance.weapons_day_buy_count = "0,0,0";
+                genPrices();
 
                 funcs = GameContextModel.weapon_ranks_func.GetSplitList(",").ToList();
 
