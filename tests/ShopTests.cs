@@ -69,6 +69,10 @@ public class ShopTests
         Game.Show("UI_shop01");
         Assert.Equal("6/MAX", Game.Label("UI_shop01/weaponitem1/txtweaponcount"));
         Assert.Equal(1f, Game.Find("UI_shop01/weaponitem1/progross").UISprite().fillAmount);
+        // A maxed weapon has no upgrade to offer.
+        Assert.False(Game.Active("UI_shop01/weaponitem1/arrow"));
+        Game.Click("UI_shop01/weaponitem1/prograssbg");
+        Assert.Equal("UI_shop01", Game.Screen);
     }
 
     [Fact]
@@ -173,8 +177,11 @@ public class ShopTests
         Assert.Matches(@"^[0-2]\d:[0-5]\d:[0-5]\d$", (string)Game.ShopState["weaponChangeTime"]);
 
         context.weapons_day_buy_count = "2,1,1";
+        Game.Show("UI_shop01");
         Game.Dispatch("Action_ChangeShopWeapon");
         Assert.Equal("0,0,0", context.weapons_day_buy_count);
+        Game.Dispatch("Action_HandleShopWeaponTime");
+        Assert.Equal("200", Game.Label("UI_shop01/weaponitem1/txtmoney"));
 
         // The shop redraws for new money only while it is under the current screen.
         Game.Dispatch("Action_ShowDialog", "currentShow", "UI_cash01");
