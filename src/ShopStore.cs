@@ -218,35 +218,35 @@ public class ShopStore : UFStore<ShopStore>
     /// </summary>
     private void genCrateCount()
     {
-        int t1 = 0;
-        bool t2 = false;
-        bool t3 = false;
+        int openCount = 0;
+        bool isLocked = false;
+        bool isUnlocking = false;
         for (int i = 0; i < 3; i++)
         {
             var state = crateStates[i].Item2;
             if (state == ShopCrateState.Locked)
             {
-                t2 = true;
+                isLocked = true;
             }
             else if (state == ShopCrateState.Open)
             {
-                t1++;
+                openCount++;
             }
             else if (state == ShopCrateState.Unlocking)
             {
-                t3 = true;
+                isUnlocking = true;
             }
 
         }
 
-        Debug.Log("######isunlocking:" + t3);
-        Debug.Log("######islocked:" + t2);
-        Debug.Log("######opencount:" + t1);
+        Debug.Log("######isunlocking:" + isUnlocking);
+        Debug.Log("######islocked:" + isLocked);
+        Debug.Log("######opencount:" + openCount);
 
         // The ternary groups to the right. While any crate is unlocking the count is 0. Otherwise
         // any locked crate gives 1, and only when neither holds is the count the number of open
         // crates. For example, two open crates and one locked crate give 1.
-        crateCount = t3 ? 0 : t2 ? 1 : 0 + t1;
+        crateCount = isUnlocking ? 0 : isLocked ? 1 : 0 + openCount;
     }
 
     /// <summary>
