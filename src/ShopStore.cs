@@ -109,13 +109,10 @@ public class ShopStore : UFStore<ShopStore>
         gunStates.Clear();
         for (int i = 0; i < weapons.Count; i++)
         {
-            var w = weapons[i];
             var item = weaponItems[i];
-            var weapon_level = InfoModelHelper.GetWeaponLevel(item);
             var weapon_count = InfoModelHelper.GetWeaponCount(item);
             var level_count = InfoModelHelper.GetWeaponCurrentLevelUpPartCount(item);
-            Tuple<int, int> tuple = new Tuple<int, int>(weapon_count, level_count);
-            gunStates.Add(tuple);
+            gunStates.Add(new Tuple<int, int>(weapon_count, level_count));
         }
     }
 
@@ -207,8 +204,7 @@ public class ShopStore : UFStore<ShopStore>
             }
 
             Debug.Log("#####:" + i + ":" + state);
-            Tuple<ItemInfoModel, ShopCrateState, int> tuple = new Tuple<ItemInfoModel, ShopCrateState, int>(items[i], state, storages[i]);
-            crateStates.Add(tuple);
+            crateStates.Add(new Tuple<ItemInfoModel, ShopCrateState, int>(items[i], state, storages[i]));
 
         }
     }

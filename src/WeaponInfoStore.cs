@@ -26,7 +26,6 @@ public class WeaponInfoStore : UFStore<WeaponInfoStore>
                     // Without a ShopItem prop nothing changes and no redraw is emitted.
                     if (!action.Props.ContainsKey("ShopItem")) break;
                     this.item = action.Props["ShopItem"] as ItemInfoModel;
-                    var currentID = this.item.ID;
 
                     // First throws if no static weapon row matches the item's Weapon_ID.
                     this.weapon = StaticDataManager.Instance.Weapon.Data
