@@ -112,7 +112,6 @@ public class MainUIHolder : UFUIHolder<MainUIHolder> {
 			(GameObject go) => {
 				new UFAction("Action_FlashMissionMaps")
 					.PriorityHigh()
-					.PriorityHigh()
 					.Dispatch();
 
 				new UFAction("Action_ShowWindow")
