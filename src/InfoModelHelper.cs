@@ -107,19 +107,9 @@ public static class InfoModelHelper
         return (int)Entry(weapon.dmg_list, LevelOf(weapon));
     }
 
-    public static float GetWeaponCurrentLevelCri(ItemInfoModel item)
-    {
-        return GetWeaponCriByLevel(item, GetWeaponLevel(item));
-    }
-
     public static float GetWeaponCurrentLevelCri(WeaponInfoModel weapon)
     {
         return Entry(weapon.cri_list, LevelOf(weapon));
-    }
-
-    public static float GetWeaponCurrentLevelDistance(ItemInfoModel item)
-    {
-        return GetWeaponDistanceByLevel(item, GetWeaponLevel(item));
     }
 
     public static float GetWeaponCurrentLevelDistance(WeaponInfoModel weapon)
@@ -127,29 +117,14 @@ public static class InfoModelHelper
         return Entry(weapon.distance_list, LevelOf(weapon));
     }
 
-    public static float GetWeaponCurrentLevelFrequency(ItemInfoModel item)
-    {
-        return GetWeaponFrequencyByLevel(item, GetWeaponLevel(item));
-    }
-
     public static float GetWeaponCurrentLevelFrequency(WeaponInfoModel weapon)
     {
         return Entry(weapon.frequency_list, LevelOf(weapon));
     }
 
-    public static float GetWeaponCurrentLevelColdTime(ItemInfoModel item)
-    {
-        return GetWeaponColdTimeByLevel(item, GetWeaponLevel(item));
-    }
-
     public static float GetWeaponCurrentLevelColdTime(WeaponInfoModel weapon)
     {
         return Entry(weapon.cold_time_list, LevelOf(weapon));
-    }
-
-    public static int GetWeaponCurrentLevelCart(ItemInfoModel item)
-    {
-        return GetWeaponCartByLevel(item, GetWeaponLevel(item));
     }
 
     public static int GetWeaponCurrentLevelCart(WeaponInfoModel weapon)
