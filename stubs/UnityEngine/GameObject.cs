@@ -55,11 +55,6 @@ namespace UnityEngine
             get { return GetComponent<Collider>(); }
         }
 
-        public bool activeSelf
-        {
-            get { return active; }
-        }
-
         public bool activeInHierarchy
         {
             get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
